@@ -90,6 +90,7 @@ public class JobTests : Play
         Assert.Equal("Level13 is locked", Do("click Level13"));
         Do("click Left");
         Assert.NotNull(Find("Level1"));
+        Assert.Null(Find("Level11"));
         Do("click LoadSelectLevel");
         Assert.NotNull(Find("SelectLevel"));
     }
@@ -122,6 +123,7 @@ public class JobTests : Play
         Do("drag Animal1 -4 0");
         Assert.Equal("3", TextOf("AllnumberLeft"));
         Assert.Equal(">", SpriteOf("BigOrSmall"));
+        Assert.Equal(7f, Find("Ban").transform.localEulerAngles.z);
         Do("drag Animal3 0 0", "drag Animal3 4 -2");
         Assert.Equal("1", TextOf("Righttext"));
         Do("drag Animal3 4 0");
@@ -173,12 +175,13 @@ public class JobTests : Play
     [Fact]
     public void LeavingALevelKeepsTheManagersSingle()
     {
+        var manager = GameManager.Instance;
         FirstLevel();
         Do("click LoadSelect");
         Assert.NotNull(Find("LevParent"));
         Do("click Level1", "click LoadLogo");
         Assert.NotNull(Find("Logo"));
-        Assert.Single(Object.FindObjectsOfType<GameManager>());
+        Assert.Same(manager, Object.FindObjectsOfType<GameManager>().Single());
         Assert.Single(Object.FindObjectsOfType<SoundManger>());
         Assert.Single(Object.FindObjectsOfType<CallJavaManager>());
     }
