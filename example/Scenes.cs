@@ -142,7 +142,7 @@ public static class Scenes
         game.Righttext = Label("Righttext", game.transform);
         game.AllnumberLeft = Label("AllnumberLeft", game.transform);
         game.AllnumberRight = Label("AllnumberRight", game.transform);
-        game.Leng = Add<Text>("Leng", game.transform);
+        game.Leng = Add<Text>("Leng", game.transform, false);
         game.Tishi = Add<Text>("Tishi", game.transform, false);
         game.Tishi.gameObject.AddComponent<TiShi>();
         game.VidetBt = Bt("VidetBt", game.transform, game.ShowTiShi);
@@ -158,7 +158,7 @@ public static class Scenes
     {
         var text = Add<Text>(name, parent);
         text.gameObject.AddComponent<Textnumscripes>().Sprites1 = Art("bg");
-        Add<Image>("Bg", text.transform);
+        Add<Image>("Bg", text.transform, false);
         return text;
     }
 
