@@ -118,9 +118,6 @@ public static class Scenes
         for (int i = 0; i < n; i++)
         {
             slots[i] = Add<SetPostion>("Slot" + i, game.AmimalsParents).transform;
-        }
-        for (int i = 0; i < n; i++)
-        {
             anchors[i] = Obj("Pos" + i, game.Ban.transform).transform;
             anchors[i].localPosition = new Vector3((i - (n - 1) / 2f) * 16f / n, 0, 0);
         }

@@ -108,10 +108,7 @@ namespace UnityEngine
             Input.mousePosition = new Vector3(x, y, 0);
             foreach (var message in new[] { "OnMouseDown", "OnMouseDrag", "OnMouseUp" })
             {
-                foreach (var component in target.components.ToArray())
-                {
-                    Call(component, message);
-                }
+                target.SendMessage(message, null);
             }
             return null;
         }
