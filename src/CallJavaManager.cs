@@ -55,9 +55,13 @@ public class CallJavaManager : MonoBehaviour
         // be played.
         if (str.Equals("success")|| str.Equals("NoAds"))
         {
-            // This assumes a Game8 is in the loaded scene. If the callback arrives after the scene
-            // has changed, FindObjectOfType returns null and the call throws.
-            FindObjectOfType<Game8>().ShowTishi();
+            // The hint goes to the loaded level, if any: an answer that arrives in another scene
+            // does nothing.
+            var game = FindObjectOfType<Game8>();
+            if (game != null)
+            {
+                game.ShowTishi();
+            }
         }
     }
     public void CallbackVideo2(string str)

@@ -87,9 +87,9 @@ public class Game8 : MonoBehaviour
                     var ss = Random.Range(0, GameManager.Instance.Sprites7.Length);
                     AmimalParent.GetChild(i).GetComponent<SpriteRenderer>().sprite = GameManager.Instance.Sprites7[ss];
                
-                // float.Parse follows the current culture, so a device using a comma as the
-                // decimal separator would read "0.5" differently.
-                var num = float.Parse(str[i]);
+                // The level data always uses a point as the decimal separator, whatever the device's
+                // culture.
+                var num = float.Parse(str[i], System.Globalization.CultureInfo.InvariantCulture);
                 AmimalParent.GetChild(i).GetComponent<MoveParent>().mathnum = num;
                 // In division levels the first animal carries the divisor as a fraction: a value
                 // of 0.5 gets the sprite named "÷5". Other values get the sprite whose name
@@ -131,9 +131,9 @@ public class Game8 : MonoBehaviour
         {
             Righttext.text = "≈" + Right.ToString("0.00");
         }
-        // Exact float equality is used here. Division results such as 10/3 may never match a sum
-        // computed in a different order.
-        if (Left == Right)
+        // Compared with a float tolerance: a division such as (9+28÷3)×3 may miss an equal whole
+        // sum by a rounding step.
+        if (Mathf.Approximately(Left, Right))
         {
             BigOrSmall.sprite = Sprites[1];
             Ban.transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -275,6 +275,7 @@ public class Game8 : MonoBehaviour
         string[] yindex2 = new string[AnimalLeft.Length];
         if (istype2)
         {
+            textstr.text = "";
             if (transforms[0].childCount > 0)
             {
 

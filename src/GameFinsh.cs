@@ -3,12 +3,12 @@ using UnityEngine;
 public class GameFinsh : MonoBehaviour
 {
     /// <summary>
-    /// Raises the unlocked count for the current theme each time this object is enabled. Replaying
-    /// an old level still unlocks one more.
+    /// Unlocks the level after the finished one in the current theme. Replaying an earlier level
+    /// leaves the unlocked count as it is.
     /// </summary>
     private void OnEnable()
     {
         var index= PlayerPrefs.GetInt("Level" + GameManager.Indexnum, 1);
-        PlayerPrefs.SetInt("Level" + GameManager.Indexnum,index+1);
+        PlayerPrefs.SetInt("Level" + GameManager.Indexnum,Mathf.Max(index, GameManager.IndexDate - 20 * GameManager.Indexnum + 2));
     }
 }

@@ -23,6 +23,8 @@ public class JobTests : Play
         Do("click ShowSetObject");
         Assert.True(Playing("ClickSource"));
         Assert.Equal("interstitial", AndroidJavaClass.Sent.Last());
+        // The interstitial's answer finds no level to give a hint to.
+        CallJavaManager.Instance.CallbackVideo("success");
         Do("click MusicChange2", "click SoundChange2", "click HideSetObject");
         Assert.False(Playing("MusicSource"));
         Assert.False(Playing("ClickSource"));
@@ -140,6 +142,9 @@ public class JobTests : Play
         Assert.Null(Find("Gameover"));
         Assert.Equal("Animal1 cannot be dragged", Do("drag Animal1 4 0"));
         Do("wait 0.5");
+        Assert.NotNull(Find("Gameover"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Level0", 1));
+        Do("click LoadSelect", "click Level1", "drag Animal1 -4 0", "drag Animal2 4 0", "drag Animal3 4 0", "wait 1");
         Assert.NotNull(Find("Gameover"));
         Assert.Equal(2, PlayerPrefs.GetInt("Level0", 1));
     }

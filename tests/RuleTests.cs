@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -74,6 +75,30 @@ public class RuleTests : Play
         Assert.Equal("=", SpriteOf("BigOrSmall"));
         Assert.Null(Find("Gameover"));
         Assert.Empty(Do("drag Animal3 -1 0"));
+    }
+
+    // On a device whose decimal separator is a comma: level 5 as 4 = (5+3)÷2, and level 55 as
+    // (9+(15+13)÷3)×3 = 13×3+16×1, whose float total misses 55 by a rounding step.
+    [Theory]
+    [InlineData(4, "3:-4 1:4 2:4 4:4")]
+    [InlineData(54, "3:-5.4 1:-5.4 2:-5.4 5:-5.4 6:5.4 4:2.3")]
+    public void BalancedDivisionLevelWins(int index, string drops)
+    {
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Open(index);
+            Do(drops.Split(' ').Select(drop => "drag Animal" + drop.Replace(":", " ") + " 0").Append("wait 1").ToArray());
+            Assert.NotNull(Find("Gameover"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Theory]

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: values, renderers, audio, input, time, saved values, resources and the log.
+// Stand-in for the Unity engine: values, math, renderers, audio, input, time, saved values, resources and the log.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -107,6 +107,14 @@ namespace UnityEngine
     {
         public static int width => 1920;
         public static int height => 1080;
+    }
+
+    public static class Mathf
+    {
+        public static int Max(int a, int b) => Math.Max(a, b);
+
+        // Equal within a millionth of the larger size: what float rounding leaves of an exact equality.
+        public static bool Approximately(float a, float b) => Math.Abs(a - b) <= 1e-6f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b)));
     }
 
     public static class Random
