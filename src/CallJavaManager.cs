@@ -60,7 +60,7 @@ public class CallJavaManager : MonoBehaviour
             var game = FindObjectOfType<Game8>();
             if (game != null)
             {
-                game.ShowTishi();
+                game.ShowMath();
             }
         }
     }

@@ -178,11 +178,11 @@ public class Game8 : MonoBehaviour
         float num=0;
         if (DateInfo.ischu.Equals("0"))
         {
-            num= IsNotChuFa(transforms, textstr); ;
+            num= AddPlainNum(transforms, textstr); ;
         }
         else
         {
-            num= IsChuFa(transforms, textstr);
+            num= AddDivisionNum(transforms, textstr);
         }
         return num;
     }
@@ -195,7 +195,7 @@ public class Game8 : MonoBehaviour
         SoundManger.lengquenum = 30;
         SoundManger.Isstar = true;
     }
-    public void ShowTishi()
+    public void ShowMath()
     {
         Tishi.text = GameManager.Instance.gameDates[GameManager.IndexDate].math;
         Tishi.gameObject.SetActive(true);
@@ -264,7 +264,7 @@ public class Game8 : MonoBehaviour
         return 0;
     }
     //算出除式
-    private float IsChuFa(Transform[] transforms, Text textstr)
+    private float AddDivisionNum(Transform[] transforms, Text textstr)
     {
         float num = 0;
         string fuhao = "";
@@ -502,7 +502,7 @@ public class Game8 : MonoBehaviour
         return num;
     }
     //算出加式
-    private float IsNotChuFa(Transform[] transforms, Text textstr)
+    private float AddPlainNum(Transform[] transforms, Text textstr)
     {
         float num = 0;
         string fuhao = "";
