@@ -206,27 +206,27 @@ public class Game8 : MonoBehaviour
     }
     IEnumerator WaitGameOver()
     {
-        // had is set when any slot holds an animal. had2 stays 1 only when no animal is still
-        // waiting in the tray.
-        int had = 0;
+        // placed is set when any slot holds an animal. trayEmpty stays 1 only when no animal is
+        // still waiting in the tray.
+        int placed = 0;
         for (int i = 0; i < AmimalsParents.childCount; i++)
         {
             if (AmimalsParents.GetChild(i).childCount > 0)
             {
-                had = 1;
+                placed = 1;
                 break;
             }
         }
-        int had2=1;
+        int trayEmpty=1;
         for (int i = 0; i < AmimalParent.childCount; i++)
         {
             if (AmimalParent.GetChild(i).gameObject.activeSelf)
             {
-                had2 = 0;
+                trayEmpty = 0;
                 break;
             }
         }
-        if (had==1&&had2==1)
+        if (placed==1&&trayEmpty==1)
         {
             // Colliders are turned off at once so that nothing can be moved during the one-second
             // wait before the end screen.
@@ -239,7 +239,7 @@ public class Game8 : MonoBehaviour
         yield return new WaitForSeconds(1);
         // The check is not repeated after the wait: the result captured before the delay decides
         // whether the end screen opens.
-        if (had == 1&& had2 == 1)
+        if (placed == 1&& trayEmpty == 1)
         {
             AllnumberLeft.gameObject.SetActive(false);
             AllnumberRight.gameObject.SetActive(false);
@@ -271,8 +271,8 @@ public class Game8 : MonoBehaviour
         int index = -1;
         // Text buffers are sized from the left pan's slot count. This assumes both pans have the
         // same number of slots.
-        string[] yindex = new string[AnimalLeft.Length];
-        string[] yindex2 = new string[AnimalLeft.Length];
+        string[] addends = new string[AnimalLeft.Length];
+        string[] terms = new string[AnimalLeft.Length];
         if (istype2)
         {
             textstr.text = "";
@@ -392,17 +392,17 @@ public class Game8 : MonoBehaviour
                             // Slot i is worth (slot count − i). With 4 slots, an animal worth 3 in
                             // slot 0 counts as 3×4 = 12.
                             num += (transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum) * (transforms.Length - i);
-                            yindex[i] += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
+                            addends[i] += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
                         }
                         if (transforms[i].childCount > 1)
                         {
-                            yindex2[i] = yindex[i].Trim('+');
-                            yindex2[i] = "(" + yindex2[i] + ")" + "×" + (transforms.Length - i);
+                            terms[i] = addends[i].Trim('+');
+                            terms[i] = "(" + terms[i] + ")" + "×" + (transforms.Length - i);
                         }
                         else
                         {
-                            yindex2[i] = yindex[i].Trim('+');
-                            yindex2[i] = yindex2[i] + "×" + (transforms.Length - i);
+                            terms[i] = addends[i].Trim('+');
+                            terms[i] = terms[i] + "×" + (transforms.Length - i);
                         }
                     }
                     else if (index == transforms[i].childCount - 1)
@@ -416,20 +416,20 @@ public class Game8 : MonoBehaviour
                             for (int j = 0; j < transforms[i].childCount - 1; j++)
                             {
                                 num += (transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum) * (transforms.Length - i);
-                                yindex[i] += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
+                                addends[i] += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
                             }
                             if (transforms[i].childCount > 1)
                             {
-                                yindex2[i] = yindex[i].Trim('+');
+                                terms[i] = addends[i].Trim('+');
                                 if (transforms[i].childCount > 2)
                                 {
-                                    yindex2[i] = yindex[i].Trim('+');
-                                    yindex2[i] = "(" + yindex2[i] + ")" + "×" + (transforms.Length - i);
+                                    terms[i] = addends[i].Trim('+');
+                                    terms[i] = "(" + terms[i] + ")" + "×" + (transforms.Length - i);
                                 }
                                 else
                                 {
-                                    yindex2[i] = yindex[i].Trim('+');
-                                    yindex2[i] = yindex2[i] + "×" + (transforms.Length - i);
+                                    terms[i] = addends[i].Trim('+');
+                                    terms[i] = terms[i] + "×" + (transforms.Length - i);
                                 }
                             }
                         }
@@ -437,36 +437,36 @@ public class Game8 : MonoBehaviour
                     else
                     {
                         float num1 = 0;
-                        string yindex1 = "";
+                        string fuhao1 = "";
                         for (int j = index + 1; j < transforms[i].childCount; j++)
                         {
                             num1 += transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
-                            yindex1 += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
+                            fuhao1 += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
                         }
                         if (transforms[i].childCount - index > 2 && index != -1)
                         {
-                            yindex1 = "(" + yindex1.Trim('+') + ")";
+                            fuhao1 = "(" + fuhao1.Trim('+') + ")";
                         }
                         else
                         {
-                            yindex1 = yindex1.Trim('+');
+                            fuhao1 = fuhao1.Trim('+');
                         }
                         Debug.Log("he....." + num1);
                         float num2 = 0;
-                        string yindex3 = "";
+                        string fuhao2 = "";
                         Debug.Log("zhi....." + index);
                         for (int j = 0; j < index; j++)
                         {
                             num2 += (transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum);
-                            yindex3 += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
+                            fuhao2 += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
                         }
                         if (index > 1)
                         {
-                            yindex3 = "(" + yindex3.Trim('+') + ")";
+                            fuhao2 = "(" + fuhao2.Trim('+') + ")";
                         }
                         else
                         {
-                            yindex3 = yindex3.Trim('+');
+                            fuhao2 = fuhao2.Trim('+');
                         }
                         Debug.Log("he1....." + num2);
                         float chushu = transforms[i].GetChild(index).GetComponent<MoveParent>().mathnum * 10;
@@ -476,11 +476,11 @@ public class Game8 : MonoBehaviour
                         {
                             // Example: slot 1 of 4 holding 2, 0.2, 4, 6 shows "((4+6)÷2)+2)×3" and
                             // adds (10/2+2)×3 = 21.
-                            yindex2[i] = "((" + yindex1 + "÷" + chushu + ")+" + yindex3 + ")×" + (transforms.Length - i);
+                            terms[i] = "((" + fuhao1 + "÷" + chushu + ")+" + fuhao2 + ")×" + (transforms.Length - i);
                         }
                         else
                         {
-                            yindex2[i] = "(" + yindex1 + "÷" + chushu + ")×" + (transforms.Length - i);
+                            terms[i] = "(" + fuhao1 + "÷" + chushu + ")×" + (transforms.Length - i);
                         }
                     }
                 }
@@ -489,12 +489,12 @@ public class Game8 : MonoBehaviour
         
         // Empty slots leave null entries, and the "+" trims drop the separators those entries
         // leave behind.
-        if (!istype2&& yindex2.Length!=0)
+        if (!istype2&& terms.Length!=0)
         {
-            fuhao= yindex2[0];
-            for (int j = 1; j < yindex2.Length; j++)
+            fuhao= terms[0];
+            for (int j = 1; j < terms.Length; j++)
             {
-                fuhao = fuhao + "+" + yindex2[j];
+                fuhao = fuhao + "+" + terms[j];
                 fuhao = fuhao.Trim('+');
             }
             textstr.text =fuhao.Trim('+');
@@ -506,8 +506,8 @@ public class Game8 : MonoBehaviour
     {
         float num = 0;
         string fuhao = "";
-        string[] yindex = new string[AnimalLeft.Length];
-        string[] yindex2 = new string[AnimalLeft.Length];
+        string[] addends = new string[AnimalLeft.Length];
+        string[] terms = new string[AnimalLeft.Length];
         for (int i = 0; i < transforms.Length; i++)
         {
             if (transforms[i].childCount > 0)
@@ -515,19 +515,19 @@ public class Game8 : MonoBehaviour
                 for (int j = 0; j < transforms[i].childCount; j++)
                 {
                     num += (transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum) * (transforms.Length - i);
-                    yindex[i] += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
+                    addends[i] += "+" + transforms[i].GetChild(j).GetComponent<MoveParent>().mathnum;
                 }
                 
-                    yindex2[i] = yindex[i].Trim('+');
+                    terms[i] = addends[i].Trim('+');
                     if (!istype2)
                     {
                         if (transforms[i].childCount > 1)
                         {
-                            yindex2[i] = "(" + yindex2[i] + ")" + "×" + (transforms.Length - i);
+                            terms[i] = "(" + terms[i] + ")" + "×" + (transforms.Length - i);
                         }
                         else
                         {
-                            yindex2[i] = yindex2[i] + "×" + (transforms.Length - i);
+                            terms[i] = terms[i] + "×" + (transforms.Length - i);
                         }
                     }
                     
@@ -539,14 +539,14 @@ public class Game8 : MonoBehaviour
         // writes null to the label.
         if (istype2)
         {
-            textstr.text = yindex2[0];
+            textstr.text = terms[0];
         }
-        else if (yindex2.Length != 0)
+        else if (terms.Length != 0)
         {
-            fuhao = yindex2[0];
-            for (int j = 1; j < yindex2.Length; j++)
+            fuhao = terms[0];
+            for (int j = 1; j < terms.Length; j++)
             {
-                fuhao = fuhao + "+" + yindex2[j];
+                fuhao = fuhao + "+" + terms[j];
                 fuhao = fuhao.Trim('+');
             }
             textstr.text = fuhao.Trim('+');
