@@ -84,8 +84,8 @@ public class Game8 : MonoBehaviour
             {
                 AmimalParent.GetChild(i).gameObject.SetActive(true);
                  
-                    var ss = Random.Range(0, GameManager.Instance.Sprites7.Length);
-                    AmimalParent.GetChild(i).GetComponent<SpriteRenderer>().sprite = GameManager.Instance.Sprites7[ss];
+                    var spriteIndex = Random.Range(0, GameManager.Instance.Sprites7.Length);
+                    AmimalParent.GetChild(i).GetComponent<SpriteRenderer>().sprite = GameManager.Instance.Sprites7[spriteIndex];
                
                 // The level data always uses a point as the decimal separator, whatever the device's
                 // culture.
@@ -136,8 +136,8 @@ public class Game8 : MonoBehaviour
         if (Mathf.Approximately(Left, Right))
         {
             BigOrSmall.sprite = Sprites[1];
-            Ban.transform.localEulerAngles = new Vector3(0, 0, 0);
-            AmimalsParents.localEulerAngles = new Vector3(0, 0, 0);
+            Ban.transform.localEulerAngles = Vector3.zero;
+            AmimalsParents.localEulerAngles = Vector3.zero;
             // A new coroutine is started on every frame the scale stays balanced, so several
             // game-over checks can run at the same time.
             StartCoroutine(WaitGameOver());
@@ -178,7 +178,7 @@ public class Game8 : MonoBehaviour
         float num=0;
         if (DateInfo.ischu.Equals("0"))
         {
-            num= AddPlainNum(transforms, textstr); ;
+            num= AddPlainNum(transforms, textstr);
         }
         else
         {
@@ -230,10 +230,9 @@ public class Game8 : MonoBehaviour
         {
             // Colliders are turned off at once so that nothing can be moved during the one-second
             // wait before the end screen.
-            var As= FindObjectsOfType<MoveParent>();
-            foreach (var item in As)
+            foreach (var item in FindObjectsOfType<MoveParent>())
             {
-                (item.transform.GetComponent<BoxCollider2D>()).enabled = false;
+                item.GetComponent<BoxCollider2D>().enabled = false;
             }
         }
         yield return new WaitForSeconds(1);
