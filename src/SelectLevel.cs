@@ -5,10 +5,10 @@ public class SelectLevel : MonoBehaviour
 {
     public Transform BtParent;
     private bool isMove = false;
-    private Transform _child;
+    private Transform _moving;
     private int _index; 
-    private Vector3 pos1;
-    private Vector3 scale1; 
+    private Vector3 startPos;
+    private Vector3 startScale; 
     
     /// <summary>
     /// Level menu: child 0 is the selected button; a clicked button animates into its place.
@@ -31,25 +31,21 @@ public class SelectLevel : MonoBehaviour
         }
         if (isMove)
         {
-            Transform child = BtParent.GetChild(0);
-            Vector3 pos = child.localPosition ;
-            Vector3 scale = child.localScale;
+            Transform front = BtParent.GetChild(0);
             // Moves up to 10 units and 0.05 scale per frame, so the animation speed depends on
             // frame rate.
-            Vector3 pos2 = Vector3.MoveTowards(_child.localPosition, pos, 10);
-            Vector3 scale2 = Vector3.MoveTowards(_child.localScale, scale, 0.05f);
-            _child.localPosition = pos2;
-            _child.localScale = scale2;
+            _moving.localPosition = Vector3.MoveTowards(_moving.localPosition, front.localPosition, 10);
+            _moving.localScale = Vector3.MoveTowards(_moving.localScale, front.localScale, 0.05f);
             // Ends on exact equality, so child 0 must sit at local x 0 with scale 1 or isMove
             // never clears.
-            if (_child.localPosition.x == 0 && _child.localScale.x == 1)
+            if (_moving.localPosition.x == 0 && _moving.localScale.x == 1)
             {
                 isMove = false;
                 // Swap order: the clicked button becomes index 0, then the old front button takes
                 // its saved position and scale.
-                _child.SetSiblingIndex(0);
-                child.localPosition = pos1;
-                child.localScale = scale1; 
+                _moving.SetSiblingIndex(0);
+                front.localPosition = startPos;
+                front.localScale = startScale; 
                 StartCoroutine(WaitSeconds());
             }
         }
@@ -67,11 +63,11 @@ public class SelectLevel : MonoBehaviour
         }
         else
         {
-            _child = selfbt;
+            _moving = selfbt;
             isMove = true;
             _index = index;
-            pos1 = selfbt.localPosition;
-            scale1 = selfbt.localScale; 
+            startPos = selfbt.localPosition;
+            startScale = selfbt.localScale; 
         }
 
         GameManager.Indexnum = index; 
